@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Marshalling.interop
+{
+    /// <summary>
+    /// Owns a native buffer pointer, which is released through Module1.byh.
+    /// </summary>
+    internal class NativeBufferHolder : context_node_base, IDisposable
+    {
+        private unsafe sbyte* _ptr;
+
+        private unsafe void DestroyBuffer()
+        {
+            void* value = (sbyte*)this._ptr;
+            Module1.byh(value);
+        }
+
+        private unsafe void FreeBuffer()
+        {
+            void* value = (sbyte*)this._ptr;
+            Module1.byh(value);
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Both paths hand the same pointer to byh, so the result depends on the pointer alone,
+            // not on whether the call came from Dispose or a finalizer.
+            if (disposing)
+            {
+                void* value = (sbyte*)this._ptr;
+                Module1.byh(value);
+                return;
+            }
+            this.FreeBuffer();
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+            return;
+        }
+    }
+}
