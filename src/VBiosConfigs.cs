@@ -423,7 +423,7 @@ class VBiosConfigs
 
             }
 
-            if (!uptodate)
+            if (!uptodate && result == 0)
             {
                 AsLog("WARNING VGA Version doesn't match the requirement", LogWriter);
                 result = 402;
