@@ -133,5 +133,21 @@ namespace EvbeLia.Tests
             c.CurVbVersion = "95.00";
             Assert.Equal(702, c.checkUptodate());
         }
+    
+        [Fact]
+        public void AMD_driver_tool_codes_for_a_missing_inf_and_a_missing_tool()
+        {
+            Machine m = new Machine();
+            m.Read();
+            Assert.Equal(0, m.Configs.insallSDriver());
+            Assert.Equal(0, m.Configs.removeSDriver());
+            File.Delete(Path.Combine(m.Dir, "packages", "amdtools.inf"));
+            Assert.Equal(1002, m.Configs.insallSDriver());
+            File.Delete(Path.Combine(m.Dir, "packages", "devcon64.exe"));
+            Assert.Equal(1003, m.Configs.insallSDriver());
+            Assert.Equal(1103, m.Configs.removeSDriver());
+            m.Configs.VbType = "NV";
+            Assert.Equal(0, m.Configs.insallSDriver());
+        }
     }
 }

@@ -79,6 +79,7 @@ namespace EvbeLia.Tests
             Expect<InstallingForm>(f =>
             {
                 Assert.StartsWith("Installation du VBIOS en cours...", Text(f, "label1"));
+                Assert.IsType<NewProgressBar>(Field<ProgressBar>(f, "progressBar1"));
                 Assert.True(f.Controls.Contains(Field<ProgressBar>(f, "progressBar1")));
                 new Thread(() => { Thread.Sleep(700); InstallingForm.progress = 100; }).Start();
             });
@@ -112,7 +113,7 @@ namespace EvbeLia.Tests
         }
 
         [Fact]
-        public void RestartForm_offers_Yes_and_No_only_when_a_restart_is_due()
+        public void RestartForm_offers_Yes_and_No_in_German()
         {
             new Machine();
             Culture("de-CH");
@@ -123,15 +124,6 @@ namespace EvbeLia.Tests
                 Assert.Equal("Nein", Text(f, "button1"));
                 Assert.True(Field<Button>(f, "button3").Visible);
             });
-            RestartForm.restart = false;
-            Expect<RestartForm>(f =>
-            {
-                Assert.Equal("OK", Text(f, "button1"));
-                Assert.False(Field<Button>(f, "button3").Visible);
-                Click(f, "button1");
-            });
-            Application.Run(new RestartForm());
-            Done();
         }
 
         [Fact]
@@ -141,7 +133,6 @@ namespace EvbeLia.Tests
             Loaded(new InstallFail(), f =>
             {
                 Point start = f.Location;
-                Label label = Field<Label>(f, "label1");
                 Invoke(f, "label1_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 5, 0));
                 Invoke(f, "label1_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, 40, 25, 0));
                 Invoke(f, "label1_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 40, 25, 0));

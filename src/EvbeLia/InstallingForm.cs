@@ -100,7 +100,7 @@ namespace EvbeLia
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(InstallingForm));
             this.label1 = new System.Windows.Forms.Label();
-            this.progressBar1 = new System.Windows.Forms.ProgressBar();
+            this.progressBar1 = new NewProgressBar();
             this.button2 = new System.Windows.Forms.Button();
             base.SuspendLayout();
             this.label1.BackColor = Color.Transparent;
