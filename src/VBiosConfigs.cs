@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Management;
 using Microsoft.Win32;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using EvbeLia;
 
 class VBiosConfigs
@@ -64,8 +65,8 @@ class VBiosConfigs
             AsLog("Open configs.txt", LogWriter);
             // The path is relative, so the file is looked up in the process's current directory,
             // not in myPath. A missing file yields 101 and any other failure yields 102. The
-            // reader is never closed.
-            StreamReader rfile1 = File.OpenText(VbConfig);
+            // reader is closed when the try block is left.
+            using StreamReader rfile1 = File.OpenText(VbConfig);
             string line = null;
 
             while ((line = rfile1.ReadLine()) != null)
@@ -459,9 +460,10 @@ class VBiosConfigs
                 installProcess.StartInfo.Arguments = "install " + "\"" + myPath + "\\amdtools.inf\"" + " *AMDTOOLSDEV";
                 AsLog("install " + myPath + "\\amdtools.inf" + " *AMDTOOLSDEV", LogWriter);
                 installProcess.Start();
+                Task<string> installOutput = installProcess.StandardOutput.ReadToEndAsync();
 
                 // The install process gets 20 s before it is killed with code 1001. The remove
-                // process gets 10 s, and both its timeout and its nonzero exit report 1101.
+                // process gets 10 s; its timeout reports 1101 and its nonzero exit 1102.
                 if (!installProcess.WaitForExit(20000))
                 {
                     AsLog("ERROR Install AMD Special Driver timeout", LogWriter);
@@ -476,7 +478,7 @@ class VBiosConfigs
                         result = 1002;
                     }
                     else
-                        AsLog(installProcess.StandardOutput.ReadToEnd(), LogWriter);
+                        AsLog(installOutput.Result, LogWriter);
                 }
             }
             catch (Exception e)
@@ -515,6 +517,7 @@ class VBiosConfigs
                 removeProcess.StartInfo.Arguments = "remove *AMDTOOLSDEV";
                 AsLog("remove " + "*AMDTOOLSDEV", LogWriter);
                 removeProcess.Start();
+                Task<string> removeOutput = removeProcess.StandardOutput.ReadToEndAsync();
 
                 if (!removeProcess.WaitForExit(10000))
                 {
@@ -527,10 +530,10 @@ class VBiosConfigs
                     if (removeProcess.ExitCode != 0)
                     {
                         AsLog(string.Format("ERROR Remove AMD Special Driver fail: {0}", removeProcess.ExitCode), LogWriter);
-                        result = 1101;
+                        result = 1102;
                     }
                     else
-                        AsLog(removeProcess.StandardOutput.ReadToEnd(), LogWriter);
+                        AsLog(removeOutput.Result, LogWriter);
                 }
             }
             catch (Exception e)
@@ -561,8 +564,8 @@ class VBiosConfigs
                 int reqString = reqArray.Length;
 
                 // The format error sets 701, but the loop below still runs. An IndexOutOfRange or
-                // parse exception then replaces it with 702, or an up-to-date result replaces it
-                // with 1.
+                // parse exception then replaces it with 702; an up-to-date result gives 1 only
+                // when no error was set before.
                 if (reqString != curArray.Length || reqString < 2)
                 {
                     AsLog("ERROR checkUptodate unknown AMD VBios Version format", LogWriter);
@@ -591,7 +594,7 @@ class VBiosConfigs
                         uptodate = true;
                 }
 
-                if (uptodate)
+                if (uptodate && result == 0)
                     result = 1;
             }
             else

@@ -31,7 +31,7 @@ namespace EvbeLia.Tests
         }
 
         [Fact]
-        public void ForceRebootReqForm_OK_goes_on_and_Cancel_aborts()
+        public void ForceRebootReqForm_OK_goes_on_and_Cancel_or_a_close_without_a_button_aborts()
         {
             new Machine();
             Culture("zh-TW");
@@ -47,12 +47,16 @@ namespace EvbeLia.Tests
             Assert.Equal(1, ForceRebootReqForm.results);
             Expect<ForceRebootReqForm>(f => Click(f, "button2"));
             Application.Run(new ForceRebootReqForm());
+            Assert.Equal(0, ForceRebootReqForm.results);
+            ForceRebootReqForm.results = 1;
+            Expect<ForceRebootReqForm>(f => f.Close());
+            Application.Run(new ForceRebootReqForm());
             Done();
             Assert.Equal(0, ForceRebootReqForm.results);
         }
 
         [Fact]
-        public void PowerModeForm_in_German_and_its_Cancel()
+        public void PowerModeForm_in_German_its_Cancel_and_a_close_without_a_button_abort()
         {
             new Machine();
             Culture("de-DE");
@@ -64,6 +68,10 @@ namespace EvbeLia.Tests
                 Assert.Equal(10F, Field<Button>(f, "button1").Font.Size);
                 Click(f, "button2");
             });
+            Application.Run(new PowerModeForm());
+            Assert.Equal(0, PowerModeForm.results);
+            PowerModeForm.results = 1;
+            Expect<PowerModeForm>(f => f.Close());
             Application.Run(new PowerModeForm());
             Done();
             Assert.Equal(0, PowerModeForm.results);
@@ -152,7 +160,7 @@ namespace EvbeLia.Tests
             using (Bitmap bitmap = new Bitmap(204, 20))
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
-                Bar bar = new Bar { Maximum = 100, Value = 50 };
+                Bar bar = new Bar { Maximum = 100, Value = 50, Size = new Size(204, 20) };
                 bar.Paint(new PaintEventArgs(graphics, new Rectangle(0, 0, 204, 20)));
                 Assert.Equal(Color.DarkRed.ToArgb(), bitmap.GetPixel(99, 10).ToArgb());
                 Assert.NotEqual(Color.DarkRed.ToArgb(), bitmap.GetPixel(100, 10).ToArgb());

@@ -17,6 +17,7 @@ namespace EvbeLia
         // This is the function to initiate the pop-up box.
         public ForceRebootReqForm()
         {
+            results = 0;
             InitializeComponent();
         }
 
@@ -92,8 +93,8 @@ namespace EvbeLia
         // Yes
         private void button1_Click(object sender, EventArgs e)
         {
-            // results is static and starts at 1, so a close that bypasses both buttons keeps the
-            // last answer, which means continue on a first showing.
+            // results is static and set to 0 by each new form, so a close that bypasses both
+            // buttons aborts.
             results = 1;
             Close();
         }

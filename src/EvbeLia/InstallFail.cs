@@ -395,16 +395,16 @@ namespace EvbeLia
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            Rectangle rectangle = e.ClipRectangle;
+            Rectangle rectangle = ClientRectangle;
             double num = Value;
             double num2 = (double)base.Maximum;
             double num3 = num / num2;
-            // Fill width scales the paint clip by Value/Maximum, then trims 4 px. For example, a
-            // clip 204 px wide at Value 50 of Maximum 100 gives 204 * 0.5 - 4 = 98 px.
+            // Fill width scales the bar's client width by Value/Maximum, then trims 4 px. For
+            // example, a bar 204 px wide at Value 50 of Maximum 100 gives 204 * 0.5 - 4 = 98 px.
             rectangle.Width = (int)((double)rectangle.Width * num3) - 4;
             if (ProgressBarRenderer.IsSupported)
             {
-                Rectangle clipRectangle = e.ClipRectangle;
+                Rectangle clipRectangle = ClientRectangle;
                 ProgressBarRenderer.DrawHorizontalBar(e.Graphics, clipRectangle);
             }
             rectangle.Height = rectangle.Height - 4;

@@ -83,10 +83,11 @@ namespace EvbeLia
             {
                 do
                 {
-                    // A value outside the bar's range (other than -1) makes this setter throw on
-                    // the background thread. The loop tests the bar rather than the field, so
-                    // progress must land exactly on 100 to end it.
-                    this.progressBar1.Value = InstallingForm.progress;
+                    // A value above the bar's range makes this setter throw on the background
+                    // thread; -1, set after the loop test, shows as 0 until the test ends the loop.
+                    // The loop tests the bar rather than the field, so progress must land exactly
+                    // on 100 to end it.
+                    this.progressBar1.Value = Math.Max(InstallingForm.progress, 0);
                     Thread.Sleep(500);
                 }
                 while (this.progressBar1.Value != 100 && InstallingForm.progress != -1);

@@ -25,14 +25,15 @@ namespace EvbeLia
         private System.ComponentModel.IContainer components;
 
         /// <summary>
-        /// Starts at 1 and is shared by every instance, so a form closed by the window manager
-        /// rather than a button leaves whatever value the last form set.
+        /// Shared by every instance and set to 0 by each new form, so a form closed by the window
+        /// manager rather than a button aborts.
         /// </summary>
         public static int results = 1;
 
         public PowerModeForm()
         {
             counter = 0;
+            results = 0;
 
             InitializeComponent();
         }

@@ -558,7 +558,7 @@ public class RestartForm : Form
                     button1.Text = "Non";
                     break;
                 case 1029:
-                    button1.Text = "OK";
+                    button1.Text = "Ne";
                     break;
                 case 1055:
                     button1.Text = "Hayır";
