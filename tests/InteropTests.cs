@@ -38,7 +38,7 @@ namespace EvbeLia.Tests
         }
 
         [Fact]
-        public void NativeBufferHolder_frees_its_buffer_through_Module1_and_ignores_null()
+        public void NativeBufferHolder_frees_its_buffer_through_NativeHeap_and_ignores_null()
         {
             new NativeBufferHolder().Dispose();
             NativeBufferHolder holder = new NativeBufferHolder();

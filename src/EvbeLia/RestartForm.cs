@@ -51,7 +51,7 @@ public class RestartForm : Form
     /// Disposes the designer component container; the null check covers a container that was never
     /// created.
     /// </summary>
-    private void can()
+    private void DisposeComponents()
     {
         components?.Dispose();
     }
@@ -728,7 +728,7 @@ public class RestartForm : Form
         }
         try
         {
-            can();
+            DisposeComponents();
         }
         finally
         {

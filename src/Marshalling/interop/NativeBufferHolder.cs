@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace Marshalling.interop
 {
     /// <summary>
-    /// Owns a native buffer pointer, which is released through Module1.byh.
+    /// Owns a native buffer pointer, which is released through NativeHeap.Free.
     /// </summary>
     internal class NativeBufferHolder : context_node_base, IDisposable
     {
@@ -15,24 +15,24 @@ namespace Marshalling.interop
         private unsafe void DestroyBuffer()
         {
             void* value = (sbyte*)this._ptr;
-            Module1.byh(value);
+            NativeHeap.Free(value);
         }
 
         private unsafe void FreeBuffer()
         {
             void* value = (sbyte*)this._ptr;
-            Module1.byh(value);
+            NativeHeap.Free(value);
         }
 
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Both paths hand the same pointer to byh, so the result depends on the pointer alone,
-            // not on whether the call came from Dispose or a finalizer.
+            // Both paths hand the same pointer to NativeHeap.Free, so the result depends on the
+            // pointer alone, not on whether the call came from Dispose or a finalizer.
             if (disposing)
             {
                 void* value = (sbyte*)this._ptr;
-                Module1.byh(value);
+                NativeHeap.Free(value);
                 return;
             }
             this.FreeBuffer();

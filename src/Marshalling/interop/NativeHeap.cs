@@ -4,14 +4,14 @@ using System.Runtime.InteropServices;
 namespace Marshalling.interop
 {
     /// <summary>
-    /// Module-level helpers of the interop layer.
+    /// Releases the native memory that the interop layer allocates.
     /// </summary>
-    internal static class Module1
+    internal static class NativeHeap
     {
         /// <summary>
         /// Releases a native buffer allocated from the global heap; a null pointer does nothing.
         /// </summary>
-        public static unsafe void byh(void* buffer)
+        public static unsafe void Free(void* buffer)
         {
             if (buffer != null)
             {
