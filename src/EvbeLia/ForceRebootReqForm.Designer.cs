@@ -35,10 +35,9 @@ namespace EvbeLia
 
 		private void DisposeComponents()
 		{
-			IDisposable disposable = this.components;
-			if (disposable != null)
+			if (this.components != null)
 			{
-				disposable.Dispose();
+				this.components.Dispose();
 			}
 		}
 

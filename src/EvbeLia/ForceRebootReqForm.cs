@@ -30,23 +30,18 @@ namespace EvbeLia
         private void ForceRebootReqForm_MouseDown(object sender, MouseEventArgs e)
         {
             dragging = true;
-
-            Point Requested = new Point(e.X, e.Y);
-            offset = Requested;
+            offset = new Point(e.X, e.Y);
         }
 
         private void ForceRebootReqForm_MouseMove(object sender, MouseEventArgs e)
         {
             if (dragging)
             {
-                Point Requested = e.Location;
-                Point ConvertedPoint = PointToScreen(Requested);
+                Point ConvertedPoint = PointToScreen(e.Location);
                 // offset is where the press landed inside the control, so subtracting it keeps
                 // that point under the cursor; a press at (20,10) with the cursor at screen
                 // (500,300) gives Location (480,290).
-                Point newPoint = new Point(ConvertedPoint.X - offset.X, ConvertedPoint.Y - offset.Y);
-
-                Location = newPoint;
+                Location = new Point(ConvertedPoint.X - offset.X, ConvertedPoint.Y - offset.Y);
             }
         }
 
@@ -61,20 +56,15 @@ namespace EvbeLia
             // label1 gets its own mouse events, so it repeats the form's drag handling to let the
             // user drag by the text as well.
             dragging = true;
-
-            Point Requested = new Point(e.X, e.Y);
-            offset = Requested;
+            offset = new Point(e.X, e.Y);
         }
 
         private void label1_MouseMove(object sender, MouseEventArgs e)
         {
             if (dragging)
             {
-                Point Requested = e.Location;
-                Point ConvertedPoint = PointToScreen(Requested);
-                Point newPoint = new Point(ConvertedPoint.X - offset.X, ConvertedPoint.Y - offset.Y);
-
-                Location = newPoint;
+                Point ConvertedPoint = PointToScreen(e.Location);
+                Location = new Point(ConvertedPoint.X - offset.X, ConvertedPoint.Y - offset.Y);
             }
         }
 

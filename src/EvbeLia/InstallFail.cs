@@ -396,16 +396,13 @@ namespace EvbeLia
         protected override void OnPaint(PaintEventArgs e)
         {
             Rectangle rectangle = ClientRectangle;
-            double num = Value;
-            double num2 = (double)base.Maximum;
-            double num3 = num / num2;
+            double fraction = (double)Value / Maximum;
             // Fill width scales the bar's client width by Value/Maximum, then trims 4 px. For
             // example, a bar 204 px wide at Value 50 of Maximum 100 gives 204 * 0.5 - 4 = 98 px.
-            rectangle.Width = (int)((double)rectangle.Width * num3) - 4;
+            rectangle.Width = (int)(rectangle.Width * fraction) - 4;
             if (ProgressBarRenderer.IsSupported)
             {
-                Rectangle clipRectangle = ClientRectangle;
-                ProgressBarRenderer.DrawHorizontalBar(e.Graphics, clipRectangle);
+                ProgressBarRenderer.DrawHorizontalBar(e.Graphics, ClientRectangle);
             }
             rectangle.Height = rectangle.Height - 4;
             // The fill starts 2 px in from the left and top, and the height was cut by 4, so the

@@ -64,11 +64,9 @@ namespace EvbeLia
 
         private void DisposeComponents()
         {
-            IContainer container;
             if (this.components != null)
             {
-                container = this.components;
-                container.Dispose();
+                this.components.Dispose();
             }
         }
 
@@ -153,18 +151,16 @@ namespace EvbeLia
                 base.Controls.Remove(this.progressBar1);
             }
             this.dragging = false;
-            Thread thread = new Thread(new ThreadStart(this.ThreadProgressBarListenerTask))
+            this.trd = new Thread(new ThreadStart(this.ThreadProgressBarListenerTask))
             {
                 IsBackground = true
             };
-            this.trd = thread;
             this.trd.Start();
             base.BringToFront();
             // Picks the warning by Windows locale ID; any ID not listed keeps the English text.
             // Adding a language means adding every regional ID for it.
-            int lCID = Application.CurrentCulture.LCID;
             string str = "Installing the VBIOS...\n\nDon't turn off your PC, unplug the power adapter, disconnect any devices, or adjust any settings during the installation process.";
-            switch (lCID)
+            switch (Application.CurrentCulture.LCID)
             {
                 case 2052:
                     str = "正在安装 VBIOS...\n\n安装过程中，请勿关闭电脑、拔掉充电器、断开任何连接的设备或调整任何设定。";

@@ -141,8 +141,7 @@ namespace EvbeLia
         private void PowerModeForm_MouseDown(object sender, MouseEventArgs e)
         {
             dragging = true;
-            Point pointStartPosition = new Point(e.X, e.Y);
-            offset = pointStartPosition;
+            offset = new Point(e.X, e.Y);
         }
 
         private void PowerModeForm_MouseMove(object sender, MouseEventArgs e)
@@ -171,8 +170,7 @@ namespace EvbeLia
         private void label1_MouseDown(object sender, MouseEventArgs e)
         {
             dragging = true;
-            Point pointStartPosition = new Point(e.X, e.Y);
-            offset = pointStartPosition;
+            offset = new Point(e.X, e.Y);
         }
 
         private void label1_MouseMove(object sender, MouseEventArgs e)
@@ -230,19 +228,19 @@ namespace EvbeLia
                     button1.Text = "Erneut versuchen";
                     // Longer captions get a 10 pt bold font, presumably so they fit the button;
                     // the same font line is repeated for Czech, Finnish, Portuguese and Turkish.
-                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
                     button2.Text = "Abbrechen";
                     break;
                 case 1029:// Czech
                     label1.Text = "Varování\n\nPřed upgradováním systému VBIOS je nutno připojit síťový napájecí adaptér.\n[Zkusit znovu] Po připojení síťového napájecího adaptéru.\n[Zrušit] Slouží ke zrušení upgradu systému VBIOS.";
                     button1.Text = "Zkusit znovu";
-                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
                     button2.Text = "Zrušit";
                     break;
                 case 1035:// Finnish
                     label1.Text = "Varoitus\n\nVerkkolaite on liitettävä ennen VBIOSin päivittämistä.\n[Yritä uudelleen] Kun verkkolaite on liitetty.\n[Peruuta] Peruaksesi VBIOS-päivitysprosessin.";
                     button1.Text = "Yritä uudelleen";
-                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
                     button2.Text = "Peruuta";
                     break;
                 case 1036:// French
@@ -287,7 +285,7 @@ namespace EvbeLia
                 case 2070:// Portuguese, Portugal
                     label1.Text = "Aviso\n\nO adaptador de corrente AC deve estar ligado antes de atualizar o VBIOS.\n[Tentar novamente] Depois de ligar o adaptador de corrente AC.\n[Cancelar] Para cancelar o processo de atualização do VBIOS.";
                     button1.Text = "Tentar novamente";
-                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
                     button2.Text = "Cancelar";
                     break;
                 case 1049:// Russian
@@ -305,7 +303,7 @@ namespace EvbeLia
                 case 1055:// Turkish
                     label1.Text = "Uyarı\n\nVBIOS'u yükseltmeden önce AC adaptörünün takılması gereklidir.\n[Yeniden dene] AC adaptörü takıldıktan sonra.\n[İptal et] VBIOS yükseltme işlemini iptal etmek için.";
                     button1.Text = "Yeniden dene";
-                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    button1.Font = new System.Drawing.Font("Microsoft YaHei UI", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
                     button2.Text = "İptal et";
                     break;
                 case 1034:// Spanish

@@ -168,9 +168,8 @@ public class RestartForm : Form
     {
         if (dragging)
         {
-            Point point = e.Location;
-            Point point2 = PointToScreen(point);
-            Location = new Point(point2.X - offset.X, point2.Y - offset.Y);
+            Point point = PointToScreen(e.Location);
+            Location = new Point(point.X - offset.X, point.Y - offset.Y);
         }
     }
 
@@ -193,9 +192,8 @@ public class RestartForm : Form
     {
         if (dragging)
         {
-            Point point = e.Location;
-            Point point2 = PointToScreen(point);
-            Location = new Point(point2.X - offset.X, point2.Y - offset.Y);
+            Point point = PointToScreen(e.Location);
+            Location = new Point(point.X - offset.X, point.Y - offset.Y);
 
         }
     }

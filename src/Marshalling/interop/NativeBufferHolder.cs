@@ -14,14 +14,12 @@ namespace Marshalling.interop
 
         private unsafe void DestroyBuffer()
         {
-            void* value = (sbyte*)this._ptr;
-            NativeHeap.Free(value);
+            NativeHeap.Free(this._ptr);
         }
 
         private unsafe void FreeBuffer()
         {
-            void* value = (sbyte*)this._ptr;
-            NativeHeap.Free(value);
+            NativeHeap.Free(this._ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -31,8 +29,7 @@ namespace Marshalling.interop
             // pointer alone, not on whether the call came from Dispose or a finalizer.
             if (disposing)
             {
-                void* value = (sbyte*)this._ptr;
-                NativeHeap.Free(value);
+                NativeHeap.Free(this._ptr);
                 return;
             }
             this.FreeBuffer();

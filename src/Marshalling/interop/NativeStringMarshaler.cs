@@ -15,8 +15,7 @@ namespace Marshalling.interop
         /// </summary>
         public unsafe NativeStringMarshaler(char** _to_object, String _from_object) 
         {
-            IntPtr ptr = Marshal.StringToHGlobalUni(_from_object);
-            this._ip = ptr;
+            this._ip = Marshal.StringToHGlobalUni(_from_object);
             *(void**)_to_object = this._ip.ToPointer();
         }
         private void DestroyString()
