@@ -49,7 +49,6 @@ class VBiosConfigs
     public int readConfigs()
     {
         int j;
-        Exception exp = null;
         int result = 0;
         string productName = "UNKNOWN";
         try
@@ -133,7 +132,7 @@ class VBiosConfigs
                             // Indices outside 0..99 are dropped without a message, and so is an
                             // index that failed to parse, because it stays -1. A repeated index
                             // overwrites the earlier value.
-                            if (arrayIndex >= 0 && arrayIndex <= 99)
+                            if (arrayIndex >= 0 && arrayIndex < BiosEntries.Length)
                                 BiosEntries[arrayIndex].vbHWID = tmpArray[1];
                         }
                     }
@@ -155,7 +154,7 @@ class VBiosConfigs
                                 Console.WriteLine("Unable to parse '{0}'", tmp[1]);
                             }
 
-                            if (arrayIndex >= 0 && arrayIndex <= 99)
+                            if (arrayIndex >= 0 && arrayIndex < BiosEntries.Length)
                                 BiosEntries[arrayIndex].vbRomVersion = tmpArray[1];
                         }
                     }
@@ -176,7 +175,7 @@ class VBiosConfigs
                                 Console.WriteLine("Unable to parse '{0}'", tmp[1]);
                             }
 
-                            if (arrayIndex >= 0 && arrayIndex <= 99)
+                            if (arrayIndex >= 0 && arrayIndex < BiosEntries.Length)
                             {
                                 BiosEntries[arrayIndex].vbRom = tmpArray[1];
 
@@ -205,8 +204,7 @@ class VBiosConfigs
         }
         catch (Exception e)
         {
-            exp = e;
-            if (exp is FileNotFoundException)
+            if (e is FileNotFoundException)
             {
                 AsLog("ERROR configs.txt Not Found", LogWriter);
                 result = 101;
@@ -216,7 +214,7 @@ class VBiosConfigs
                 AsLog("ERROR problem reading configs.txt ", LogWriter);
                 result = 102;
             }
-            AsLog(exp.StackTrace.ToString(), LogWriter);
+            AsLog(e.StackTrace.ToString(), LogWriter);
             return result;
         }
         AsLog("=================================", LogWriter);
@@ -229,8 +227,8 @@ class VBiosConfigs
         AsLog("---------------------------------", LogWriter);
         // Counts entries from index 0 up to the first one whose hardware ID is still "UNKNOWN", so
         // a gap in the VBiosHWID_n numbering hides every entry after it from VbCount and from
-        // setTargetVGA. The j + 1 >= 100 check stops the loop before it reads past the 100-slot
-        // array when every slot is filled.
+        // setTargetVGA. The j + 1 >= BiosEntries.Length check stops the loop before it reads past
+        // the 100-slot array when every slot is filled.
         for (j = 0; !BiosEntries[j].vbHWID.Equals("UNKNOWN"); j++)
         {
             VbCount += 1;
@@ -238,7 +236,7 @@ class VBiosConfigs
             AsLog(string.Format("VbRomVersion{0}: {1}", j, BiosEntries[j].vbRomVersion), LogWriter);
             AsLog(string.Format("VbFlashCmd{0}: {1}", j, BiosEntries[j].vbRom), LogWriter);
             AsLog("---------------------------------", LogWriter);
-            if (j + 1 >= 100)
+            if (j + 1 >= BiosEntries.Length)
                 break;
         }
         AsLog("=================================", LogWriter);
@@ -292,9 +290,8 @@ class VBiosConfigs
                         // not touched.
                         if (((VbType.Equals("AMD") || VbType.Equals("XGAMD")) && !VbReqVGAVersion.Equals("0.0.0.0")) || (!VbType.Equals("AMD") && !VbType.Equals("XGAMD")))
                         {
-                            var tmp = videoController["DriverVersion"].ToString();
-                            CurVGAVersion = tmp;
-                            AsLog(string.Format("VGAVersion: {0}", tmp), LogWriter);
+                            CurVGAVersion = videoController["DriverVersion"].ToString();
+                            AsLog(string.Format("VGAVersion: {0}", CurVGAVersion), LogWriter);
                         }
 
                         CurHWID = BiosEntries[i].vbHWID;
@@ -352,19 +349,15 @@ class VBiosConfigs
                 // Only the second dot-separated field is used. For example, "X.305.0" gives
                 // CurBios 305. A non-numeric field throws and returns 302. A value with no dot
                 // falls back to 1.
-                int biosVersion = int.Parse(tmpArray[1]);
-                this.CurBios = biosVersion;
-                AsLog(string.Format("BIOS Version: {0}", biosVersion), LogWriter);
+                this.CurBios = int.Parse(tmpArray[1]);
+                AsLog(string.Format("BIOS Version: {0}", this.CurBios), LogWriter);
             }
             else
                 CurBios = 1;
 
-            int tBIOSVersion = this.CurBios;
-            int tBIOSReqVersion = this.VbReqBios;
-
-            if (tBIOSVersion < tBIOSReqVersion)
+            if (this.CurBios < this.VbReqBios)
             {
-                AsLog(string.Format("WARNING BIOS Version: {0} < Req BIOS Version: {1}", tBIOSVersion, tBIOSReqVersion), LogWriter);
+                AsLog(string.Format("WARNING BIOS Version: {0} < Req BIOS Version: {1}", this.CurBios, this.VbReqBios), LogWriter);
                 result = 301;
             }
         }
@@ -561,12 +554,11 @@ class VBiosConfigs
                 Boolean uptodate = false;
                 string[] reqArray = VbRomVersion.Split('.');
                 string[] curArray = CurVbVersion.Split('.');
-                int reqString = reqArray.Length;
 
                 // The format error sets 701, but the loop below still runs. An IndexOutOfRange or
                 // parse exception then replaces it with 702; an up-to-date result gives 1 only
                 // when no error was set before.
-                if (reqString != curArray.Length || reqString < 2)
+                if (reqArray.Length != curArray.Length || reqArray.Length < 2)
                 {
                     AsLog("ERROR checkUptodate unknown AMD VBios Version format", LogWriter);
                     result = 701;
